@@ -82,13 +82,13 @@ public class CognitoSyncManagerSample : MonoBehaviour
 	}
 	public void FBHasLoggedIn(string token,string id)
 	{
-
+		FacebookClient.Instance.fbid = id;
 		StartCoroutine (waitname(token));
 
 	}
 	void gosync(string token)
 	{
-		
+		online = true;
 
 		saving = false;
 

@@ -2,12 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using MiniJSON;
 using Facebook.Unity;
 using System;
-using UnityEngine.SocialPlatforms;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
 
 public class FacebookClient: MonoBehaviour {
 

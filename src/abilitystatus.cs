@@ -139,11 +139,9 @@ public class abilitystatus : MonoBehaviour
                 配點耐性 = CognitoSyncManagerSample.instance.mainres;
 
                 物理攻擊力A = (初始力量 + 配點力量 + 力量每級成長 * (level - 1)) * 力量每級物功 + 裝備物理攻擊力;
-                // Allocated strength points are left out of the strength term, so only base and
-                // level growth of strength add to physical defence, while allocated vitality
-                // points do count.
+                // Allocated strength and vitality points both add to physical defence.
                 物理防禦力A = (初始體力 + 配點體力 + 體力每級成長 * (level - 1)) * 體力每級物防
-                    + (初始力量 + 力量每級成長 * (level - 1)) * 力量每級物防 + 裝備物理防禦力;
+                    + (初始力量 + 配點力量 + 力量每級成長 * (level - 1)) * 力量每級物防 + 裝備物理防禦力;
                 // Damage reduction is def / (def + 500) as a percentage. For example, 500 defence
                 // gives 50% and 1500 gives 75%. It approaches 100 but never reaches it, so the cap
                 // of 90 only applies from 4500 defence upward. The int cast reads the obscured
@@ -160,10 +158,9 @@ public class abilitystatus : MonoBehaviour
                 print((初始耐性 + 耐性每級成長 * (level - 1)) * 耐性每級血量);
                 物理穿透力A = 裝備物理穿透力;
                 精神攻擊力A = (初始精神 + 配點精神 + 精神每級成長 * (level - 1)) * 精神每級精攻 + 裝備精神攻擊力;
-                // Allocated resistance points do not feed magic defence; only base and level
-                // growth of resistance do.
+                // Allocated spirit and resistance points both add to magic defence.
                 精神防禦力A = (初始精神 + 配點精神 + 精神每級成長 * (level - 1)) * 精神每級精防
-                    + (初始耐性 + 耐性每級成長 * (level - 1)) * 耐性每級精防 + 裝備精神防禦力;
+                    + (初始耐性 + 配點耐性 + 耐性每級成長 * (level - 1)) * 耐性每級精防 + 裝備精神防禦力;
                 float 精防減傷比 = ((int)精神防禦力A / ((int)精神防禦力A + 500f)) * 100;
                 if (精防減傷比 > 90) { 精防減傷比 = 90; }
                 string 精防減傷比顯 = Mathf.CeilToInt(精防減傷比).ToString();

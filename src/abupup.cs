@@ -39,13 +39,13 @@ public class abupup : MonoBehaviour
         if (FacebookClient.Instance.fbid != "")
         {
             int alls = CognitoSyncManagerSample.instance.mainstr + CognitoSyncManagerSample.instance.mainagi + CognitoSyncManagerSample.instance.mainint + CognitoSyncManagerSample.instance.maindex + CognitoSyncManagerSample.instance.mainres;
-            // Allows five points per level, e.g. level 4 allows 20; abcheck instead allows 100 per
-            // level.
+            // Allows five points per level, e.g. level 4 allows 20, as abcheck does.
             int allowall = CognitoSyncManagerSample.instance.mainlevel * 5;
             // The string is built only while the attribute total stays within that allowance.
             if (alls <= allowall)
             {
                 string mainchac = CognitoSyncManagerSample.instance.mainid + ";" + CognitoSyncManagerSample.instance.mainlevel + ";" + CognitoSyncManagerSample.instance.mainstr + ";" + CognitoSyncManagerSample.instance.mainagi + ";" + CognitoSyncManagerSample.instance.mainint + ";" + CognitoSyncManagerSample.instance.maindex + ";" + CognitoSyncManagerSample.instance.mainres + ";" + CognitoSyncManagerSample.instance.userid;
+                StartCoroutine(systemmanager.instance.uploadcoin2(FacebookClient.Instance.fbid, CognitoSyncManagerSample.instance.score, mainchac));
             }
         }
 
@@ -96,9 +96,9 @@ public class abupup : MonoBehaviour
         agi.text = CognitoSyncManagerSample.instance.mainagi + " point";
         score.text = CognitoSyncManagerSample.instance.score + "";
         int all = CognitoSyncManagerSample.instance.mainstr + CognitoSyncManagerSample.instance.maindex + CognitoSyncManagerSample.instance.mainagi + CognitoSyncManagerSample.instance.mainint + CognitoSyncManagerSample.instance.mainres;
-        // Unspent points are level times 100 minus the five spent stats, e.g. level 2 with 150
+        // Unspent points are level times 5 minus the five spent stats, e.g. level 20 with 50
         // spent leaves 50.
-        int allow = (CognitoSyncManagerSample.instance.mainlevel * 100) - all;
+        int allow = (CognitoSyncManagerSample.instance.mainlevel * 5) - all;
         if (allow > 0)
         {
             atkup.SetActive(true);

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// One cast of a skill. It positions itself, plays the hero's animation, deals one hit per entry of
