@@ -112,10 +112,10 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Fields(target.GetType()))
             {
-                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(target) != null) { continue; }
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(target) != null) { continue; }
                 Type t = f.FieldType;
                 if (t == typeof(string)) { f.SetValue(target, ""); }
-                else if (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !t.IsArray
+                else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && !t.IsArray
                     && !t.IsGenericType && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null)
                 {
                     object value = Activator.CreateInstance(t, true);
