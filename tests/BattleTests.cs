@@ -117,6 +117,7 @@ public class BattleTests
     public void ABattleRunsToOneFallAndOneResult()
     {
         Play.NewHero();
+        Random.InitState(7);
         Play.Press("loadingmaps", "loadmaps3");
         Assert.Equal("battle", Play.Scene);
         for (int i = 0; i < 60 && Fighter("friend").v1mode; i++) { Engine.Run(1); }
