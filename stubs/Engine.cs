@@ -70,15 +70,20 @@ namespace UnityEngine
             return !b.destroyed && b.enabled && b.gameObject.live;
         }
 
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
+        // Looked up once for each script type, as Awake, Start and Update are called every frame.
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            for (; type != null; type = type.BaseType)
+            if (methods.TryGetValue((type, name, parameters), out MethodInfo found)) { return found; }
+            MethodInfo m = null;
+            for (Type t = type; t != null && m == null; t = t.BaseType)
             {
-                MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == parameters);
-                if (m != null) { return m; }
             }
-            return null;
+            methods[(type, name, parameters)] = m;
+            return m;
         }
 
         internal static void Call(MonoBehaviour b, string name)
@@ -125,27 +130,6 @@ namespace UnityEngine
             }
         }
 
-        // Points the references of a copied script at the copies of the objects that were copied
-        // with it, as Instantiate does.
-        internal static void Remap(Component c, Dictionary<Object, Object> map)
-        {
-            foreach (FieldInfo f in Fields(c.GetType()))
-            {
-                if (f.Name.Contains("<gameObject>")) { continue; }
-                object value = f.GetValue(c);
-                if (value is Object o && map.TryGetValue(o, out Object copy)) { f.SetValue(c, copy); }
-                else if (value is Object[] array && array.Any(x => x != null && map.ContainsKey(x)))
-                {
-                    var copied = (Object[])array.Clone();
-                    for (int i = 0; i < copied.Length; i++)
-                    {
-                        if (copied[i] != null && map.TryGetValue(copied[i], out Object to)) { copied[i] = to; }
-                    }
-                    f.SetValue(c, copied);
-                }
-            }
-        }
-
         internal static void Populate(object target, JsonElement json)
         {
             foreach (JsonProperty p in json.EnumerateObject())
@@ -170,10 +154,6 @@ namespace UnityEngine
                 for (int i = 0; i < items.Length; i++) { array.SetValue(Read(items[i], element), i); }
                 return array;
             }
-            MethodInfo implicitFrom = type.GetMethods(BindingFlags.Public | BindingFlags.Static)
-                .FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == type
-                    && m.GetParameters()[0].ParameterType == (json.ValueKind == JsonValueKind.String ? typeof(string) : typeof(int)));
-            if (implicitFrom != null) { return implicitFrom.Invoke(null, new[] { Read(json, implicitFrom.GetParameters()[0].ParameterType) }); }
             object value = Activator.CreateInstance(type, true);
             SetDefaults(value);
             Populate(value, json);
@@ -188,8 +168,8 @@ namespace UnityEngine
         }
     }
 
-    // Assets are JSON files under Resources/ beside the program: a prefab is
-    // {"name": ..., "components": {"Script": {fields}, ...}}; a ScriptableObject is its fields.
+    // Assets are JSON files under Resources/ beside the program, named as the asset: a prefab is
+    // {"components": {"Script": {fields}, ...}}; a ScriptableObject is its fields.
     public static class Resources
     {
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
@@ -207,7 +187,7 @@ namespace UnityEngine
                 JsonElement json = doc.RootElement;
                 if (json.TryGetProperty("components", out JsonElement components))
                 {
-                    var prefab = new GameObject(json.GetProperty("name").GetString(), true);
+                    var prefab = new GameObject(Path.GetFileName(path), true);
                     foreach (JsonProperty c in components.EnumerateObject())
                     {
                         Engine.Populate(prefab.AddComponent(Engine.FindType(c.Name)), c.Value);
@@ -220,9 +200,9 @@ namespace UnityEngine
                     Engine.SetDefaults(asset);
                     Engine.Populate(asset, json);
                     Engine.FindMethod(type, "OnEnable", 0)?.Invoke(asset, null);
+                    asset.name = Path.GetFileName(path);
                 }
             }
-            asset.name = Path.GetFileName(path);
             loaded[path] = asset;
             return asset;
         }

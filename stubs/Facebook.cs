@@ -121,8 +121,7 @@ namespace Facebook.Unity
             {
                 result.ResultDictionary = new Dictionary<string, object> { { "first_name", SignedUp.FirstName }, { "id", SignedUp.Id } };
             }
-            else if (method == HttpMethod.GET && path.EndsWith("/picture")
-                && (path == "me/picture" || path == SignedUp.Id + "/picture" || SignedUp.Friends.ContainsKey(path.Substring(0, path.Length - 8))))
+            else if (method == HttpMethod.GET && path.EndsWith("/picture") && Pictured(path.Substring(0, path.Length - "/picture".Length)))
             {
                 result.Texture = new Texture { name = path };
                 result.ResultDictionary = new Dictionary<string, object>();
@@ -140,6 +139,11 @@ namespace Facebook.Unity
             }
             else { result.Error = "Unsupported request: " + method + " " + query; }
             callback?.Invoke(result);
+        }
+
+        private static bool Pictured(string who)
+        {
+            return who == "me" || who == SignedUp.Id || SignedUp.Friends.ContainsKey(who);
         }
 
         public static void FeedShare(string toId, Uri link, string linkName, string linkCaption, string linkDescription,

@@ -40,32 +40,15 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        public static Object Instantiate(Object original)
-        {
-            if (original is Component c)
-            {
-                GameObject copy = c.gameObject.Clone();
-                return copy.components[c.gameObject.components.IndexOf(c)];
-            }
-            return ((GameObject)original).Clone();
-        }
+        public static Object Instantiate(Object original) { return ((GameObject)original).Clone(null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.objects.Where(g => g.live).SelectMany(g => g.components.OfType<T>()).ToArray();
         }
         public static void Destroy(Object obj) { DestroyImmediate(obj); }
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj is GameObject g) { g.DestroyTree(); }
-            else if (obj is Component c && !(c is Transform)) { c.destroyed = true; c.gameObject.components.Remove(c); }
-        }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            Transform t = target is Component c ? c.transform : ((GameObject)target).transform;
-            while (t.parent != null) { t = t.parent; }
-            t.gameObject.kept = true;
-        }
+        public static void DestroyImmediate(Object obj) { ((GameObject)obj).DestroyTree(); }
+        public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
     }
 
     public sealed class GameObject : Object
@@ -164,38 +147,26 @@ namespace UnityEngine
             if (!received) { Debug.LogError("SendMessage " + methodName + " has no receiver!"); }
         }
 
-        internal GameObject Clone()
-        {
-            var map = new Dictionary<Object, Object>();
-            GameObject copy = CloneTree(map, null);
-            foreach (Component c in map.Values.OfType<Component>())
-            {
-                Engine.Remap(c, map);
-            }
-            if (copy.live) { copy.Awaken(); }
-            return copy;
-        }
-
-        private GameObject CloneTree(Dictionary<Object, Object> map, Transform parent)
+        // Copies the object with its scripts' field values and its children; the copy of a root
+        // wakes as soon as it is active in the scene.
+        internal GameObject Clone(Transform parent)
         {
             var copy = new GameObject(parent == null ? name + "(Clone)" : name) { tag = tag, active = active };
-            map[this] = copy;
             copy.transform.position = transform.position;
             copy.transform.rotation = transform.rotation;
             copy.transform.localScale = transform.localScale;
-            map[transform] = copy.transform;
             copy.transform.parent = parent;
             foreach (Component c in components.Skip(1))
             {
                 Component cc = c.Copy();
                 cc.gameObject = copy;
                 copy.components.Add(cc);
-                map[c] = cc;
             }
             foreach (Transform child in transform.children)
             {
-                child.gameObject.CloneTree(map, copy.transform);
+                child.gameObject.Clone(copy.transform);
             }
+            if (parent == null && copy.live) { copy.Awaken(); }
             return copy;
         }
 
@@ -367,7 +338,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 
         // Turns a toward b as directions and moves its length linearly, t held in [0, 1].
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
@@ -458,12 +428,7 @@ namespace UnityEngine
     // was asked for and is done at once, with no error.
     public class WWW
     {
-        public readonly string url;
-        public WWW(string url)
-        {
-            this.url = url;
-            Console.WriteLine("WWW " + url);
-        }
+        public WWW(string url) { Console.WriteLine("WWW " + url); }
         public string error { get { return null; } }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
