@@ -16,15 +16,10 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        var account = new FB.Account { Id = "1000001", FirstName = "Ming" };
-        account.Friends["1000002"] = "Hua";
-        account.Friends["1000003"] = "Lan";
-        FB.SignUp(account);
         bool quit = false;
         Application.quitting += () => quit = true;
 
-        SceneManager.LoadScene("title");
-        Engine.Frame();
+        Title();
         PrintScene();
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
@@ -54,6 +49,20 @@ public static class Program
             }
             if (!quit) { PrintScene(); }
         }
+    }
+
+    /// <summary>
+    /// Signs the Facebook stand-in up with the start's own account, then loads the title scene and
+    /// runs its first frame.
+    /// </summary>
+    public static void Title()
+    {
+        var account = new FB.Account { Id = "1000001", FirstName = "Ming" };
+        account.Friends["1000002"] = "Hua";
+        account.Friends["1000003"] = "Lan";
+        FB.SignUp(account);
+        SceneManager.LoadScene("title");
+        Engine.Frame();
     }
 
     static void PrintScene()

@@ -75,7 +75,7 @@ public class FacebookTests
 
         Play.Save.score = 7;
         Play.Press("system", "postfbscore");
-        Assert.Equal(7, Play.Account.Score);
+        Assert.Equal(7, FB.SignedUp.Score);
 
         Play.Press("system", "facebookshare");
         Play.Press("system", "open1");

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -10,12 +9,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game as the start does: the same scene builders, a fresh save and the Facebook
-/// account signed up, then the title scene and its first frame.
+/// Starts the game as the start does, from a fresh save: the same scene builders, the same Facebook
+/// account, the title scene and its first frame.
 /// </summary>
 static class Play
 {
-    public static FB.Account Account;
     public static StringWriter Log;
 
     static Play()
@@ -30,14 +28,9 @@ static class Play
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        Account = new FB.Account { Id = "1000001", FirstName = "Ming" };
-        Account.Friends["1000002"] = "Hua";
-        Account.Friends["1000003"] = "Lan";
-        FB.SignUp(Account);
         Log = new StringWriter();
         Console.SetOut(Log);
-        SceneManager.LoadScene("title");
-        Engine.Frame();
+        Program.Title();
     }
 
     public static void Press(string name, string method, object value = null)
