@@ -120,8 +120,11 @@ public class CognitoSyncManagerSample : MonoBehaviour
 	public void renewpet()
 	{
 		// Companion records are separated by '@' and fields by ';'. The field order is id, level,
-		// delete, exp, str, agi, int, dex, res, then four optional skills. Split never returns an
-		// empty array, so the first block always runs.
+		// delete, exp, str, agi, int, dex, res, then four optional skills. An empty or missing
+		// string means no companions, and the chac fields are left as they are.
+		if (string.IsNullOrEmpty (chacstring1)) {
+			return;
+		}
 		string[] getnpc = chacstring1.Split("@"[0]);
 		if (getnpc.Length > 0) {
 			chac1 = getnpc[0];
@@ -292,9 +295,8 @@ public class CognitoSyncManagerSample : MonoBehaviour
 	}
 	public void Register()
 	{
-		// A random float in [0, 1e11] turned into text, so the id's format follows float
-		// formatting.
-		instance.userid = (Random.Range(0f, 1e+11f).ToString());
+		// A new GUID as 32 hex digits, so ids do not collide between users.
+		instance.userid = System.Guid.NewGuid ().ToString ("N");
 		instance.saveuserid ();
 	}
 	public void saveuserid()
@@ -368,7 +370,7 @@ public class CognitoSyncManagerSample : MonoBehaviour
 	}
 	public void getawsid()
 	{
-		// A random float in [0, 1e13] turned into text.
-		awsid = Random.Range(0f, 1e+13f).ToString();
+		// A new GUID as 32 hex digits.
+		awsid = System.Guid.NewGuid ().ToString ("N");
 	}
 }

@@ -221,9 +221,9 @@ public class abilitystatus : MonoBehaviour
                 抗性.text = 抗性A + "";
 
             }
-            catch 
+            catch (System.Exception e)
             { 
-                
+                Debug.LogError(e);
             }
         }
     }

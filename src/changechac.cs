@@ -440,6 +440,6 @@ public class changechac : MonoBehaviour {
         Vector3 vector = new Vector3(camdestination, 1f, -10f);
      // Covers 20% of the remaining distance each frame while timeScale is 1, so the speed depends
      // on frame rate. With timeScale 0 the camera stops.
-     cam.transform.position = Vector3.Slerp(cam.transform.position, vector, Time.timeScale * 0.2f);
+     cam.transform.position = Vector3.Lerp(cam.transform.position, vector, Time.timeScale * 0.2f);
     }
 }

@@ -309,7 +309,9 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string playing { get; private set; }
-        public bool Play(string animation) { playing = animation; return true; }
+        // How many times Play was called.
+        public int plays { get; private set; }
+        public bool Play(string animation) { playing = animation; plays++; return true; }
     }
 
     public class Animator : Behaviour
@@ -339,17 +341,10 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 
-        // Turns a toward b as directions and moves its length linearly, t held in [0, 1].
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+        // Moves from a toward b in a straight line, t held in [0, 1].
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
-            t = Math.Clamp(t, 0f, 1f);
-            float la = MathF.Sqrt(a.sqrMagnitude), lb = MathF.Sqrt(b.sqrMagnitude);
-            if (la == 0 || lb == 0) { return a + (b - a) * t; }
-            Vector3 da = a * (1 / la), db = b * (1 / lb);
-            float angle = MathF.Acos(Math.Clamp(da.x * db.x + da.y * db.y + da.z * db.z, -1f, 1f));
-            Vector3 dir = angle < 1e-5f ? da + (db - da) * t
-                : da * (MathF.Sin((1 - t) * angle) / MathF.Sin(angle)) + db * (MathF.Sin(t * angle) / MathF.Sin(angle));
-            return dir * (la + (lb - la) * t);
+            return a + (b - a) * Math.Clamp(t, 0f, 1f);
         }
     }
 

@@ -55,6 +55,9 @@ public class ComponentTests
         health.GetDamage(10);
         Engine.Frame();
         Assert.Equal("Death", anim.playing);
+        int plays = anim.plays;
+        Engine.Run(1);
+        Assert.Equal(plays, anim.plays);
         health.Health = 3;
         Engine.Frame();
         Assert.Equal("Idle", anim.playing);

@@ -110,6 +110,8 @@ public class PlayerDataTests
     public void Savemain2And3SaveThePetsAndMoveOn()
     {
         Play.NewHero();
+        Save.savemain3();
+        Assert.Equal("select 1", Play.Scene);
         Save.chacstring1 = "2;4;4;0;0;0;0;0;0";
         Save.savemain3();
         Assert.Equal("select 1", Play.Scene);
