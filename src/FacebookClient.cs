@@ -538,7 +538,7 @@ public class FacebookClient: MonoBehaviour {
 		{
 			// Experience for a win is 20 plus level plus stored score plus the current streak.
 			// Level 5, score 3, streak 2 gives 20+5+3+2 = 30.
-			CognitoSyncManagerSample.instance.mainexp+=(int)(20+CognitoSyncManagerSample.instance.mainlevel+CognitoSyncManagerSample.instance.score + winscore);
+			CognitoSyncManagerSample.instance.mainexp+=20+CognitoSyncManagerSample.instance.mainlevel+CognitoSyncManagerSample.instance.score + winscore;
 
 			// The next level needs 100 times the current level, and the rest carries over. At
 			// level 5 with 520 experience, this leaves 20 at level 6. Only one level is gained per
@@ -600,7 +600,7 @@ public class FacebookClient: MonoBehaviour {
 		if (CognitoSyncManagerSample.instance.mainlevel < 30) 
 		{
 			// A loss gives 10 plus level. Level 5 gives 15, with the same level-up rule as a win.
-			CognitoSyncManagerSample.instance.mainexp += (int)(10 + CognitoSyncManagerSample.instance.mainlevel);
+			CognitoSyncManagerSample.instance.mainexp += 10 + CognitoSyncManagerSample.instance.mainlevel;
 		
 			if (CognitoSyncManagerSample.instance.mainexp >= 100 * CognitoSyncManagerSample.instance.mainlevel) {
 				CognitoSyncManagerSample.instance.mainexp -= 100 * CognitoSyncManagerSample.instance.mainlevel;

@@ -131,7 +131,7 @@ public class abilitystatus : MonoBehaviour
             {
                 // Level 1 makes every growth term zero, leaving base values plus points plus
                 // equipment.
-                level = (int)CognitoSyncManagerSample.instance.mainlevel;
+                level = CognitoSyncManagerSample.instance.mainlevel;
                 配點力量 = CognitoSyncManagerSample.instance.mainstr;
                 配點敏捷 = CognitoSyncManagerSample.instance.mainagi;
                 配點精神 = CognitoSyncManagerSample.instance.mainint;
@@ -144,9 +144,9 @@ public class abilitystatus : MonoBehaviour
                     + (初始力量 + 配點力量 + 力量每級成長 * (level - 1)) * 力量每級物防 + 裝備物理防禦力;
                 // Damage reduction is def / (def + 500) as a percentage. For example, 500 defence
                 // gives 50% and 1500 gives 75%. It approaches 100 but never reaches it, so the cap
-                // of 90 only applies from 4500 defence upward. The int cast reads the obscured
-                // value, and the float 500f keeps the division from truncating to zero.
-                float 減傷比 = ((int)物理防禦力A / ((int)物理防禦力A + 500f)) * 100;
+                // of 90 only applies from 4500 defence upward. The float 500f keeps the division
+                // from truncating to zero.
+                float 減傷比 = (物理防禦力A / (物理防禦力A + 500f)) * 100;
                 if (減傷比 > 90) { 減傷比 = 90; }
                 string 減傷比顯 = Mathf.CeilToInt(減傷比).ToString();
 
@@ -161,7 +161,7 @@ public class abilitystatus : MonoBehaviour
                 // Allocated spirit and resistance points both add to magic defence.
                 精神防禦力A = (初始精神 + 配點精神 + 精神每級成長 * (level - 1)) * 精神每級精防
                     + (初始耐性 + 配點耐性 + 耐性每級成長 * (level - 1)) * 耐性每級精防 + 裝備精神防禦力;
-                float 精防減傷比 = ((int)精神防禦力A / ((int)精神防禦力A + 500f)) * 100;
+                float 精防減傷比 = (精神防禦力A / (精神防禦力A + 500f)) * 100;
                 if (精防減傷比 > 90) { 精防減傷比 = 90; }
                 string 精防減傷比顯 = Mathf.CeilToInt(精防減傷比).ToString();
                 精神穿透力A = 裝備精神穿透力;
@@ -171,7 +171,7 @@ public class abilitystatus : MonoBehaviour
                 致命暴擊率A = (初始敏捷 + 配點敏捷 + 敏捷每級成長 * (level - 1)) * 敏捷每級暴率 + 裝備致命暴擊率;
                 // Crit rate follows the same curve as defence and is then held in [5, 75]. A value
                 // of 0 shows 5.0%, and 1500 would be 75%, reached at the cap.
-                float 暴擊率 = (int)致命暴擊率A / ((int)致命暴擊率A + 500f) * 100f;
+                float 暴擊率 = 致命暴擊率A / (致命暴擊率A + 500f) * 100f;
 
                 if (暴擊率 > 75)
                 {
@@ -196,7 +196,7 @@ public class abilitystatus : MonoBehaviour
                 // Attack speed 0 gives a 120 interval and 750 gives 30, the floor. Anything above
                 // 750 is clamped, so the displayed rate tops out at 60 / 30 = 2.0 per second, and
                 // 0 speed shows 0.5 per second.
-                float 攻擊間隔 = 120f * (1000f - (int)攻速A) / 1000f;
+                float 攻擊間隔 = 120f * (1000f - 攻速A) / 1000f;
                 if (攻擊間隔 < 30) { 攻擊間隔 = 30; }
                 攻擊間隔 = 60f / 攻擊間隔;
                 命中率A = (初始敏捷 + 配點敏捷 + 敏捷每級成長 * (level - 1)) * 敏捷每級命中 + 裝備命中率;
@@ -235,55 +235,55 @@ public class abilitystatus : MonoBehaviour
     /// </summary>
     public void renewaa()
     {
-        初始力量 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Lv1str;
-        力量每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Perlvstr;
-        力量每級物功 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Stratk;
+        初始力量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1str;
+        力量每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvstr;
+        力量每級物功 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Stratk;
         stratk.text = 力量每級物功 + ""; 
-        力量每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Strdef;
+        力量每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strdef;
         strdef.text = 力量每級物防 + "";
-        力量每級格鬥值 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Strfight;
+        力量每級格鬥值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strfight;
         strfight.text = 力量每級格鬥值 + "";
-        力量每級暴傷 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Strcridmg;
+        力量每級暴傷 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strcridmg;
         // The displayed per-point crit damage is divided by 5 to match the /5 scaling in renewab,
         // so a value of 3 shows as 0.6%.
-        strcridmg.text = ((int)力量每級暴傷 / 5f).ToString("0.0") + "%";
+        strcridmg.text = (力量每級暴傷 / 5f).ToString("0.0") + "%";
 
-        初始敏捷 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Lv1agi;
-        敏捷每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Perlvagi;
-        敏捷每級射擊值 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Agishoot;
+        初始敏捷 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1agi;
+        敏捷每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvagi;
+        敏捷每級射擊值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agishoot;
         agishoot.text = 敏捷每級射擊值 + "";
-        敏捷每級暴率 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Agicri;
+        敏捷每級暴率 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agicri;
         agicri.text = 敏捷每級暴率 + "";
-        敏捷每級攻速 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Agiatksp;
+        敏捷每級攻速 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agiatksp;
         agiatksp.text = 敏捷每級攻速 + "";
-        敏捷每級命中 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Agihit;
+        敏捷每級命中 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agihit;
         agihit.text = 敏捷每級命中 + "";
-        敏捷每級閃避 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Agimiss;
+        敏捷每級閃避 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agimiss;
         agimiss.text = 敏捷每級閃避 + "";
 
-        初始精神 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Lv1int;
-        精神每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Perlvint;
-        精神每級精攻 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Intmatk;
+        初始精神 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1int;
+        精神每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvint;
+        精神每級精攻 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmatk;
         intmatk.text = 精神每級精攻 + "";
-        精神每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Intmdef;
+        精神每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmdef;
         intmdef.text = 精神每級精防 + "";
-        精神每級氣力值 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Intmp;
+        精神每級氣力值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmp;
         intmp.text = 精神每級氣力值 + "";
 
-        初始體力 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Lv1dex;
-        體力每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Perlvdex;
-        體力每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Dexhp;
+        初始體力 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1dex;
+        體力每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvdex;
+        體力每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Dexhp;
         dexhp.text = 體力每級血量 + "";
-        體力每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Dexdef;
+        體力每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Dexdef;
         dexdef.text = 體力每級物防 + "";
 
-        初始耐性 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Lv1res;
-        耐性每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Perlvres;
-        耐性每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Reshp;
+        初始耐性 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1res;
+        耐性每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvres;
+        耐性每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Reshp;
         reshp.text = 耐性每級血量 + "";
-        耐性每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Resmdef;
+        耐性每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Resmdef;
         resmdef.text = 耐性每級精防 + "";
-        耐性每級抗性 = GameMain.Instance.Chac_Data.Find(ChacData => (string)ChacData.ID == 角色ID).Resres;
+        耐性每級抗性 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Resres;
         resres.text = 耐性每級抗性 + "";
 
         renewab();
