@@ -235,55 +235,55 @@ public class abilitystatus : MonoBehaviour
     /// </summary>
     public void renewaa()
     {
-        初始力量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1str;
-        力量每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvstr;
-        力量每級物功 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Stratk;
+        初始力量 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Lv1str;
+        力量每級成長 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Perlvstr;
+        力量每級物功 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Stratk;
         stratk.text = 力量每級物功 + ""; 
-        力量每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strdef;
+        力量每級物防 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Strdef;
         strdef.text = 力量每級物防 + "";
-        力量每級格鬥值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strfight;
+        力量每級格鬥值 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Strfight;
         strfight.text = 力量每級格鬥值 + "";
-        力量每級暴傷 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Strcridmg;
+        力量每級暴傷 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Strcridmg;
         // The displayed per-point crit damage is divided by 5 to match the /5 scaling in renewab,
         // so a value of 3 shows as 0.6%.
         strcridmg.text = (力量每級暴傷 / 5f).ToString("0.0") + "%";
 
-        初始敏捷 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1agi;
-        敏捷每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvagi;
-        敏捷每級射擊值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agishoot;
+        初始敏捷 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Lv1agi;
+        敏捷每級成長 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Perlvagi;
+        敏捷每級射擊值 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Agishoot;
         agishoot.text = 敏捷每級射擊值 + "";
-        敏捷每級暴率 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agicri;
+        敏捷每級暴率 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Agicri;
         agicri.text = 敏捷每級暴率 + "";
-        敏捷每級攻速 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agiatksp;
+        敏捷每級攻速 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Agiatksp;
         agiatksp.text = 敏捷每級攻速 + "";
-        敏捷每級命中 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agihit;
+        敏捷每級命中 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Agihit;
         agihit.text = 敏捷每級命中 + "";
-        敏捷每級閃避 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Agimiss;
+        敏捷每級閃避 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Agimiss;
         agimiss.text = 敏捷每級閃避 + "";
 
-        初始精神 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1int;
-        精神每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvint;
-        精神每級精攻 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmatk;
+        初始精神 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Lv1int;
+        精神每級成長 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Perlvint;
+        精神每級精攻 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Intmatk;
         intmatk.text = 精神每級精攻 + "";
-        精神每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmdef;
+        精神每級精防 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Intmdef;
         intmdef.text = 精神每級精防 + "";
-        精神每級氣力值 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Intmp;
+        精神每級氣力值 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Intmp;
         intmp.text = 精神每級氣力值 + "";
 
-        初始體力 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1dex;
-        體力每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvdex;
-        體力每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Dexhp;
+        初始體力 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Lv1dex;
+        體力每級成長 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Perlvdex;
+        體力每級血量 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Dexhp;
         dexhp.text = 體力每級血量 + "";
-        體力每級物防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Dexdef;
+        體力每級物防 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Dexdef;
         dexdef.text = 體力每級物防 + "";
 
-        初始耐性 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Lv1res;
-        耐性每級成長 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Perlvres;
-        耐性每級血量 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Reshp;
+        初始耐性 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Lv1res;
+        耐性每級成長 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Perlvres;
+        耐性每級血量 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Reshp;
         reshp.text = 耐性每級血量 + "";
-        耐性每級精防 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Resmdef;
+        耐性每級精防 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Resmdef;
         resmdef.text = 耐性每級精防 + "";
-        耐性每級抗性 = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID).Resres;
+        耐性每級抗性 = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID).Resres;
         resres.text = 耐性每級抗性 + "";
 
         renewab();

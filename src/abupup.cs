@@ -53,7 +53,7 @@ public class abupup : MonoBehaviour
     void Start()
     {
         // Find returns null when no row matches mainid, and reading Type then throws.
-        string types = GameMain.Instance.Chac_Data.Find(name => name.ID == CognitoSyncManagerSample.instance.mainid).Type;
+        string types = GameMain.Instance.Chac_Data.Find(row => row.ID == CognitoSyncManagerSample.instance.mainid).Type;
         type.text = types;
         level.text = CognitoSyncManagerSample.instance.mainlevel + "";
         // Experience needed for the next level is level times 100, e.g. level 3 shows "x / 300".

@@ -54,19 +54,19 @@ public class gamemanager : MonoBehaviour
         // null and the CD read throw.
         if (chac.GetComponent<status>().skill1 != "")
         {
-            chac.GetComponent<status>().skill1cd = GameMain.Instance.Skill_Data.Find(name => name.Skillname == CognitoSyncManagerSample.instance.mainsk1).CD;
+            chac.GetComponent<status>().skill1cd = GameMain.Instance.Skill_Data.Find(row => row.Skillname == CognitoSyncManagerSample.instance.mainsk1).CD;
         }
         if (chac.GetComponent<status>().skill2 != "")
         {
-            chac.GetComponent<status>().skill2cd = GameMain.Instance.Skill_Data.Find(name => name.Skillname == CognitoSyncManagerSample.instance.mainsk2).CD;
+            chac.GetComponent<status>().skill2cd = GameMain.Instance.Skill_Data.Find(row => row.Skillname == CognitoSyncManagerSample.instance.mainsk2).CD;
         }
         if (chac.GetComponent<status>().skill3 != "")
         {
-            chac.GetComponent<status>().skill3cd = GameMain.Instance.Skill_Data.Find(name => name.Skillname == CognitoSyncManagerSample.instance.mainsk3).CD;
+            chac.GetComponent<status>().skill3cd = GameMain.Instance.Skill_Data.Find(row => row.Skillname == CognitoSyncManagerSample.instance.mainsk3).CD;
         }
         if (chac.GetComponent<status>().skill4 != "")
         {
-            chac.GetComponent<status>().skill4cd = GameMain.Instance.Skill_Data.Find(name => name.Skillname == CognitoSyncManagerSample.instance.mainsk4).CD;
+            chac.GetComponent<status>().skill4cd = GameMain.Instance.Skill_Data.Find(row => row.Skillname == CognitoSyncManagerSample.instance.mainsk4).CD;
         }
         FacebookClient.Instance.chac1 = chac;
 

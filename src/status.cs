@@ -53,7 +53,7 @@ public class status : MonoBehaviour
 
     void Start()
     {
-        ChacData data = GameMain.Instance.Chac_Data.Find(ChacData => ChacData.ID == 角色ID);
+        ChacData data = GameMain.Instance.Chac_Data.Find(row => row.ID == 角色ID);
         // Each stat at this level: base, plus allocated points, plus growth for every level above 1.
         int 力量 = data.Lv1str + 配點力量 + data.Perlvstr * (level - 1);
         int 敏捷 = data.Lv1agi + 配點敏捷 + data.Perlvagi * (level - 1);
@@ -118,7 +118,7 @@ public class status : MonoBehaviour
     /// </summary>
     void castskill(string name)
     {
-        string prefab = GameMain.Instance.Skill_Data.Find(SkillData => SkillData.Skillname == name).Prefabname;
+        string prefab = GameMain.Instance.Skill_Data.Find(row => row.Skillname == name).Prefabname;
         skill cast = (Instantiate(Resources.Load("skill/" + prefab)) as GameObject).GetComponent<skill>();
         cast.player = this;
         cast.Target = targetstatus;
