@@ -59,11 +59,11 @@ public class FacebookClient: MonoBehaviour {
         // its own picture callback, so rows can appear in any order.
         for (int i = 0; i < FacebookClient.Instance.Friends.Count;i ++)
         {
-            var friendInfo2 = FacebookClient.Instance.Friends[i] as Dictionary<string, object>;
+            var friendInfo = FacebookClient.Instance.Friends[i] as Dictionary<string, object>;
             // These locals are declared inside the loop, so each callback keeps its own friend's
             // name.
-            string names = friendInfo2["first_name"] as string;
-            string FriendID = friendInfo2["id"] as string;
+            string firstName = friendInfo["first_name"] as string;
+            string FriendID = friendInfo["id"] as string;
             print("朋友2");
 
             FBGraph.LoadFriendImgFromID(FriendID, delegate (Texture pictureTexture) {
@@ -74,7 +74,7 @@ public class FacebookClient: MonoBehaviour {
                     print("朋友1");
                     GameObject listfriend = Instantiate(listfdprefab);
                     listfriend.GetComponent<RawImage>().texture = pictureTexture;
-                    listfriend.transform.Find("friendname").GetComponent<Text>().text = names;
+                    listfriend.transform.Find("friendname").GetComponent<Text>().text = firstName;
                     // Reparenting keeps the world scale, so the local scale is reset to 1
                     // afterwards to match the list.
                     listfriend.transform.parent = listfdprefabmother.transform;

@@ -116,7 +116,7 @@ public class skill : MonoBehaviour
         }
     }
 
-    private void runskilldmg(int timess)
+    private void runskilldmg(int hit)
     {
         int value = 0;
         if (物理傷害)
@@ -128,9 +128,9 @@ public class skill : MonoBehaviour
             value = player.精神攻擊力;
         }
         // For example, base 10, attack 50 and multiplier 1.5 give ceil(85) = 85.
-        int finaldmg = Mathf.CeilToInt(技能基本傷害 + (value * 段數和基本傷害加成[timess]));//算最終傷害
+        int finaldmg = Mathf.CeilToInt(技能基本傷害 + (value * 段數和基本傷害加成[hit]));//算最終傷害
 
-        player.skillattack(Target, finaldmg, 格鬥值加成, 射擊值加成, 氣力值加成, 物理傷害,段數和命中加成[timess]);//開始攻擊
+        player.skillattack(Target, finaldmg, 格鬥值加成, 射擊值加成, 氣力值加成, 物理傷害,段數和命中加成[hit]);//開始攻擊
     }
 
     public void playani()

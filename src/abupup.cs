@@ -26,7 +26,7 @@ public class abupup : MonoBehaviour
     /// Guards the raise buttons so one press changes one stat; set on entry and cleared at the end
     /// of abcheck.
     /// </summary>
-    bool ab = false;
+    bool raising = false;
     void Awake()
     {
         
@@ -53,8 +53,7 @@ public class abupup : MonoBehaviour
     void Start()
     {
         // Find returns null when no row matches mainid, and reading Type then throws.
-        string types = GameMain.Instance.Chac_Data.Find(row => row.ID == CognitoSyncManagerSample.instance.mainid).Type;
-        type.text = types;
+        type.text = GameMain.Instance.Chac_Data.Find(row => row.ID == CognitoSyncManagerSample.instance.mainid).Type;
         level.text = CognitoSyncManagerSample.instance.mainlevel + "";
         // Experience needed for the next level is level times 100, e.g. level 3 shows "x / 300".
         exp.text = CognitoSyncManagerSample.instance.mainexp + " / " + (CognitoSyncManagerSample.instance.mainlevel * 100);
@@ -123,13 +122,13 @@ public class abupup : MonoBehaviour
             // Refreshes the separate ability panel when it is in the scene.
             GameObject.Find("abilityall").GetComponent<abilitystatus>().renewab();
         }
-        ab = false;
+        raising = false;
     }
     public void atkupup()
     {
         // Ignores further presses until abcheck has run and cleared the guard.
-        if (ab == false) {
-            ab = true;
+        if (raising == false) {
+            raising = true;
             CognitoSyncManagerSample.instance.mainstr += 1;
             // Saved before the redraw so the new total is stored even if the redraw throws.
             CognitoSyncManagerSample.instance.savemain();
@@ -138,9 +137,9 @@ public class abupup : MonoBehaviour
     }
     public void defupup()
     {
-        if (ab == false)
+        if (raising == false)
         {
-            ab = true;
+            raising = true;
             CognitoSyncManagerSample.instance.maindex += 1;
             CognitoSyncManagerSample.instance.savemain();
             abcheck();
@@ -148,9 +147,9 @@ public class abupup : MonoBehaviour
     }
     public void hpupup()
     {
-        if (ab == false)
+        if (raising == false)
         {
-            ab = true;
+            raising = true;
             CognitoSyncManagerSample.instance.mainres += 1;
             CognitoSyncManagerSample.instance.savemain();
             abcheck();
@@ -158,9 +157,9 @@ public class abupup : MonoBehaviour
     }
     public void agiupup()
     {
-        if (ab == false)
+        if (raising == false)
         {
-            ab = true;
+            raising = true;
             CognitoSyncManagerSample.instance.mainagi += 1;
             CognitoSyncManagerSample.instance.savemain();
             abcheck();
@@ -168,9 +167,9 @@ public class abupup : MonoBehaviour
     }
     public void intupup()
     {
-        if (ab == false)
+        if (raising == false)
         {
-            ab = true;
+            raising = true;
             CognitoSyncManagerSample.instance.mainint += 1;
             CognitoSyncManagerSample.instance.savemain();
             abcheck();

@@ -274,8 +274,8 @@ public class changechac : MonoBehaviour {
 	/// <summary>
 	/// Rounds the incoming value up to a slot index, so 1.2 selects slot 2 and 0.0 selects slot 0.
 	/// </summary>
-	public void selectt (float curselets) {
-        curselect = Mathf.CeilToInt(curselets);
+	public void selectt (float slot) {
+        curselect = Mathf.CeilToInt(slot);
     }
     /// <summary>
     /// Swaps the chosen stored hero with the main hero and saves. The main hero is written to

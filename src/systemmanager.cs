@@ -13,7 +13,7 @@ public class systemmanager : MonoBehaviour
     public GameObject register;
     public GameObject games;
 
-    const string webURLcity = "http://dreamlo.com/lb/";
+    const string webURL = "http://dreamlo.com/lb/";
     const string leaderboardPrivateCode = "YOUR_LEADERBOARD_PRIVATE_CODE";
     private string Private_Code = "YOUR_PRIVATE_CODE";
     private string Public_Code = "YOUR_PUBLIC_CODE";
@@ -70,13 +70,13 @@ public class systemmanager : MonoBehaviour
     public IEnumerator uploadcoin2(string username, int score, string longstring)
     {
         // Name and stats text are URL-escaped; score and the fixed 9 go in as they are.
-        WWW www = new WWW(webURLcity + leaderboardPrivateCode + "/add/" + WWW.EscapeURL(username) + "/" + score + "/9/" + WWW.EscapeURL(longstring));
+        WWW www = new WWW(webURL + leaderboardPrivateCode + "/add/" + WWW.EscapeURL(username) + "/" + score + "/9/" + WWW.EscapeURL(longstring));
         yield return www;
     }
 
     public IEnumerator dede()
     {
-        WWW www = new WWW(webURLcity + leaderboardPrivateCode + "/delete/" + FacebookClient.Instance.fbid);
+        WWW www = new WWW(webURL + leaderboardPrivateCode + "/delete/" + FacebookClient.Instance.fbid);
         yield return www;
         // Re-posts only after the delete succeeded; on an error nothing is uploaded.
         if (string.IsNullOrEmpty(www.error))
