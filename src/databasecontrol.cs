@@ -8,7 +8,6 @@ using UnityEngine;
 /// </summary>
 public class databasecontrol : MonoBehaviour {
     public static databasecontrol instance;
-    int yy;
     private void Awake()
     {
         instance = this;

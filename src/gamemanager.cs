@@ -10,7 +10,6 @@ public class gamemanager : MonoBehaviour
     public GameObject 步;
     public GameObject 槍;
     public GameObject 騎;
-    int bb = 0;
     void Start()
     {
         // Restores normal speed in case an earlier scene left time paused or scaled.
