@@ -74,8 +74,8 @@ public class skill : MonoBehaviour
         }
         playani();
 
-        // Timings are divided by 技能動畫速度. For example, 技能動作總時間 2 at speed 2 gives a lifetime of 1.2
-        // s.
+        // Timings are divided by 技能動畫速度. For example, 技能動作總時間 2 at speed 2 gives a lifetime
+        // of 1.2 s.
         自我消滅特效時間 = (技能動作總時間 / 技能動畫速度) + 0.2f;
     }
 

@@ -78,8 +78,8 @@ public class gamemanager : MonoBehaviour
             chac2.transform.position = new Vector3(11f, 0f, 0f);
             chac2.tag = "enemy";
             // Enemy level is the player's level plus a tenth of winscore, e.g. level 5 and
-            // winscore 37 gives 8. Whether the division truncates before the ceiling depends on
-            // winscore's type, which is not shown.
+            // winscore 37 gives 8: winscore is an int, so the division truncates before the
+            // ceiling.
             chac2.GetComponent<status>().level = CognitoSyncManagerSample.instance.mainlevel + Mathf.CeilToInt(FacebookClient.Instance.winscore / 10);
             chac2.GetComponent<status>().角色ID = "4";
 
