@@ -623,8 +623,8 @@ public class FacebookClient: MonoBehaviour {
         {
             // The fields are joined with ';' in a fixed order, and anything that reads them back
             // depends on that order. This runs only once userid is set.
-            string upstr2 = fbid + ";" + fbname + ";" + CognitoSyncManagerSample.instance.mainid + ";" + CognitoSyncManagerSample.instance.mainlevel + ";" + CognitoSyncManagerSample.instance.mainstr + ";" + CognitoSyncManagerSample.instance.mainagi + ";" + CognitoSyncManagerSample.instance.mainint + ";" + CognitoSyncManagerSample.instance.maindex + ";" + CognitoSyncManagerSample.instance.mainres + ";" + CognitoSyncManagerSample.instance.userid;
-            PlayerPrefs.SetString("long", upstr2);
+            string upstr = fbid + ";" + fbname + ";" + CognitoSyncManagerSample.instance.mainid + ";" + CognitoSyncManagerSample.instance.mainlevel + ";" + CognitoSyncManagerSample.instance.mainstr + ";" + CognitoSyncManagerSample.instance.mainagi + ";" + CognitoSyncManagerSample.instance.mainint + ";" + CognitoSyncManagerSample.instance.maindex + ";" + CognitoSyncManagerSample.instance.mainres + ";" + CognitoSyncManagerSample.instance.userid;
+            PlayerPrefs.SetString("long", upstr);
             PlayerPrefs.Save();
 
         }
